@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Cubiquity
+{
+	public class ColoredCubesVolume : Volume
+	{
+		public ColoredCubesVolumeData data;
+	}
+}

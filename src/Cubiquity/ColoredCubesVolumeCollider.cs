@@ -1,0 +1,6 @@
+namespace Cubiquity
+{
+	public class ColoredCubesVolumeCollider : VolumeCollider
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Cubiquity
+{
+	public abstract class VolumeRenderer : MonoBehaviour
+	{
+		public Material material;
+	}
+}
