@@ -39,6 +39,7 @@ public static class Game {
 		Host.Step();
 
 		// The player's head: it rides on the monster and turns as the player looks around.
+		Animator animator = monster.GetComponent<Animator>();
 		for (float t = 0; t < 20; t += 1 / 60f) {
 			Vector3 eye = monster.transform.position + new Vector3(0, 40, 0);
 			head.transform.position = eye;
@@ -46,7 +47,16 @@ public static class Game {
 			else if (t >= 10 && t < 11) head.transform.LookAt(eye + new Vector3(0, 10, 1));
 			else if (t >= 11 && t < 12) head.transform.LookAt(eye + new Vector3(0, -10, 1));
 			else head.transform.LookAt(eye + Vector3.forward);
+			int triggers = animator.triggers.Count;
 			Host.Step();
+
+			// The animation events of the walk, roar and pound clips.
+			if ((int)(t * 60) % 60 == 0) monster.LeftFootSound();
+			if ((int)(t * 60) % 60 == 30) monster.RightFootSound();
+			if (animator.triggers.Count > triggers) {
+				if (animator.triggers.Last() == "Roar") monster.RoarSound();
+				else monster.TakeItToPoundTown();
+			}
 		}
 
 		Region region = building.GetComponent<ColoredCubesVolume>().data.enclosingRegion;
@@ -58,7 +68,8 @@ public static class Game {
 		Console.WriteLine("Voxels left in the building: " + left);
 		Console.WriteLine("Blimp gone: " + (blimp == null));
 		Console.WriteLine("Citizens out: " + pool.pooledFleeingCitizens.Count(c => c.activeInHierarchy));
-		Console.WriteLine("Roar and pound: " + string.Join(", ", monster.GetComponent<Animator>().triggers));
+		Console.WriteLine("Roar and pound: " + string.Join(", ", animator.triggers));
+		Console.WriteLine("Monster sounds: " + string.Join(", ", monster.GetComponent<AudioSource>().played.GroupBy(clip => clip.name).Select(clips => clips.Key + " x" + clips.Count())));
 		Console.WriteLine("Horn volume: " + horn.volume.ToString("F2"));
 	}
 

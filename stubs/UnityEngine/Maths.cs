@@ -32,7 +32,6 @@ namespace UnityEngine {
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp(t, 0, 1); }
 
 		internal N.Vector3 numerics { get { return new N.Vector3(x, y, z); } }
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
 	}
 
 	public struct Vector2 {

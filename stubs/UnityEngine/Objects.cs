@@ -54,6 +54,11 @@ namespace UnityEngine {
 			foreach (Transform child in transform.children.ToArray()) if (child.gameObject.activeSelf) child.gameObject.Changed(on);
 		}
 
+		internal void MarkDestroyed() {
+			destroyed = true;
+			foreach (Component c in components) c.destroyed = true;
+		}
+
 		public T GetComponent<T>() {
 			foreach (Component c in components) if (c is T t) return t;
 			return default(T);
