@@ -59,12 +59,12 @@ public static class Game {
 			}
 		}
 
-		Region region = building.GetComponent<ColoredCubesVolume>().data.enclosingRegion;
+		ColoredCubesVolumeData data = building.GetComponent<ColoredCubesVolume>().data;
 		int left = 0;
-		for (int z = 0; z <= region.upperCorner.z; z++)
-			for (int y = 0; y <= region.upperCorner.y; y++)
-				for (int x = 0; x <= region.upperCorner.x; x++)
-					if (building.GetComponent<ColoredCubesVolume>().data.GetVoxel(x, y, z).alpha > 127) left++;
+		for (int z = 0; z <= data.enclosingRegion.upperCorner.z; z++)
+			for (int y = 0; y <= data.enclosingRegion.upperCorner.y; y++)
+				for (int x = 0; x <= data.enclosingRegion.upperCorner.x; x++)
+					if (data.GetVoxel(x, y, z).alpha > 127) left++;
 		Console.WriteLine("Voxels left in the building: " + left);
 		Console.WriteLine("Blimp gone: " + (blimp == null));
 		Console.WriteLine("Citizens out: " + pool.pooledFleeingCitizens.Count(c => c.activeInHierarchy));
