@@ -178,6 +178,8 @@ public class DestroyBlimp : MonoBehaviour
 
 	public void DestroyVoxels(int xPos, int yPos, int zPos, int range)
 	{
+		// Queued voxels stay solid while red, so a second call would queue them twice.
+		if(destroy1 == true) {return;}
 
 
 		// Copies the renderer's diffuse map, normal map and noise strength so the debris matches

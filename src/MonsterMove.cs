@@ -115,7 +115,7 @@ public class MonsterMove : MonoBehaviour {
 			groundPoundTimer = Time.time;
 		} 
 		
-		if ( LaserOffTimer > LaserOffTimerMax && LaserOnTimer < LaserOnTimerMax ) {
+		if ( LaserOffTimer >= LaserOffTimerMax && LaserOnTimer < LaserOnTimerMax ) {
 			
 			LaserOnTimer += Time.deltaTime;
 			

@@ -28,7 +28,9 @@ public class TVScreenFall : MonoBehaviour {
 		if(Physics.Raycast(pos, direction, out hitInfo, 20)){	
 			myBldg = hitInfo.collider.gameObject;
 			myBldgScript = myBldg.GetComponent<ClickToDestroy_Copy>();
-			StartCoroutine(checkForBuilding(2f));
+			if(myBldgScript != null) {
+				StartCoroutine(checkForBuilding(2f));
+			}
 		}
 		
 	

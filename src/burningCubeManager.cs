@@ -28,8 +28,8 @@ public float totalLifetime = 15;
 	}
 	
 	void fixFire () {
-		fire.transform.LookAt(Vector3.up);
-		smoke.transform.LookAt(Vector3.up);
+		fire.transform.LookAt(fire.transform.position + Vector3.up);
+		smoke.transform.LookAt(smoke.transform.position + Vector3.up);
 	}
 	
 	void shutOffFire () {

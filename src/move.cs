@@ -7,8 +7,8 @@ public class move : MonoBehaviour {
 	
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// FixedUpdate is called once per physics step
+	void FixedUpdate () {
 	
 		this.GetComponent<Rigidbody>().AddForce ( Vector3.forward *10 );
 	}

@@ -56,6 +56,12 @@ public class MonsterTests : SceneTest {
 		Assert.False(monster.LeyeLaser.enabled || monster.ReyeLaser.enabled);
 		Host.Run(10);
 		Assert.True(blimp == null);
+
+		// With no off time the lasers stay on.
+		monster.LaserOffTimerMax = 0;
+		Game.Building(new Vector3(-10, 30, 50), 20, 20, 20);
+		Host.Run(2);
+		Assert.True(monster.LeyeLaser.enabled);
 	}
 
 	[Fact]

@@ -55,11 +55,11 @@ public class MotionTests : SceneTest {
 	}
 
 	[Fact]
-	public void MovePushesItsBodyForwardEveryFrame () {
+	public void MovePushesItsBodyForwardEveryPhysicsStep () {
 		Rigidbody body = Game.Make("Car", Vector3.zero).AddComponent<Rigidbody>();
 		body.gameObject.AddComponent<move>();
 		Host.Run(1);
-		Assert.Equal(12, body.velocity.z, 1);
+		Assert.Equal(10, body.velocity.z, 1);
 		Assert.True(body.transform.position.z > 0);
 	}
 

@@ -64,15 +64,19 @@ public class PoolTests : SceneTest {
 		objectPool pool = Pool(0);
 		burningCubeManager prefab = pool.burningVoxel.GetComponent<burningCubeManager>();
 		prefab.fireLowLife = prefab.fireHighLife = 2;
-		prefab.totalLifetime = 4;
+		prefab.totalLifetime = 7;
 		burningCubeManager manager = Object.Instantiate(pool.burningVoxel).GetComponent<burningCubeManager>();
+		manager.transform.position = new Vector3(10, 0, 0);
 		Assert.NotSame(prefab.fire, manager.fire);
 		Assert.True(manager.fire.enableEmission);
 		Assert.Equal(2, manager.burndownTime);
 		Host.Run(2.1f);
 		Assert.False(manager.fire.enableEmission);
 		Assert.True(manager.gameObject.activeSelf);
-		Host.Run(2);
+		Host.Run(4);
+		Assert.Equal(1, manager.fire.transform.forward.y, 3);
+		Assert.Equal(1, manager.smoke.transform.forward.y, 3);
+		Host.Run(1);
 		Assert.False(manager.gameObject.activeSelf);
 	}
 }

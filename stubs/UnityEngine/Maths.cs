@@ -53,7 +53,9 @@ namespace UnityEngine {
 
 		// Turns z onto forward with y kept as near to up as it goes.
 		public static Quaternion LookRotation(Vector3 forward) {
-			Vector3 f = forward.normalized, r = Vector3.Cross(Vector3.up, f).normalized, u = Vector3.Cross(f, r);
+			Vector3 f = forward.normalized, r = Vector3.Cross(Vector3.up, f).normalized;
+			if (r.sqrMagnitude == 0) r = Vector3.right;
+			Vector3 u = Vector3.Cross(f, r);
 			return new Quaternion(N.Quaternion.CreateFromRotationMatrix(new N.Matrix4x4(r.x, r.y, r.z, 0, u.x, u.y, u.z, 0, f.x, f.y, f.z, 0, 0, 0, 0, 1)));
 		}
 
