@@ -59,7 +59,7 @@ public class MonsterTests : SceneTest {
 
 		// With no off time the lasers stay on.
 		monster.LaserOffTimerMax = 0;
-		Game.Building(new Vector3(-10, 30, 50), 20, 20, 20);
+		Game.Building(new Vector3(0, 45, 150), 20, 20, 20);
 		Host.Run(2);
 		Assert.True(monster.LeyeLaser.enabled);
 	}
