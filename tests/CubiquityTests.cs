@@ -3,7 +3,6 @@ using Cubiquity;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7 to 10.
 public class CubiquityTests : SceneTest {
 
 	static Dictionary<string, string> Terrain (Region region, System.Action<TerrainVolumeData> generate) {

@@ -2,7 +2,6 @@ using Cubiquity;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11 to 16.
 public class DestructionTests : SceneTest {
 
 	// Counts the burning cubes that enter the scene.

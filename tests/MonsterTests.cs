@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 17 to 20: MonsterMove with its camera as the player's head.
+// MonsterMove with its camera as the player's head.
 public class MonsterTests : SceneTest {
 
 	[Fact]

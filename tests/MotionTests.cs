@@ -1,7 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 29 to 33.
 public class MotionTests : SceneTest {
 
 	[Fact]

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 21 to 24.
 public class PoolTests : SceneTest {
 
 	[Fact]

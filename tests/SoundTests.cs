@@ -1,7 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 25 to 28.
 public class SoundTests : SceneTest {
 
 	[Fact]

@@ -5,7 +5,7 @@ using Cubiquity;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 6: each script's Start saves a database, read back here.
+// Each script's Start saves a database, read back here.
 public class VoxelDatabaseTests : SceneTest {
 	string saved;
 
