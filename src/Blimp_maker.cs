@@ -29,7 +29,7 @@ public class Blimp_maker : MonoBehaviour {
 		QuantizedColor grey = new QuantizedColor(127,127,127,255);
 		QuantizedColor white = new QuantizedColor(255,255,255,255);
 		QuantizedColor yellow = new QuantizedColor(255,255,0,255);
-		QuantizedColor floo = new QuantizedColor(50,50,50,255);
+		QuantizedColor floorColor = new QuantizedColor(50,50,50,255);
 
 		// Here we iterate over every voxel in our volume, setting the color as we go.
 		for(int z = 0; z < depth; z++)

@@ -34,7 +34,7 @@ public class ScrapingSkys : MonoBehaviour {
 		QuantizedColor grey = new QuantizedColor(127,127,127,255);
 		QuantizedColor white = new QuantizedColor(255,255,255,255);
 		QuantizedColor yellow = new QuantizedColor(255,255,0,255);
-		QuantizedColor floo = new QuantizedColor(50,50,50,255);
+		QuantizedColor floorColor = new QuantizedColor(50,50,50,255);
 
 		// Here we iterate over every voxel in our volume, setting the color as we go.
 		for(int z = 0; z < depth; z++)
@@ -59,7 +59,7 @@ public class ScrapingSkys : MonoBehaviour {
 						// nothing is placed from there up.
 						if (x >= (floor) && x <= width && z >= (floor) && z <= depth)
 						{
-							volume.SetVoxel(x, y, z, floo);
+							volume.SetVoxel(x, y, z, floorColor);
 						}						
 					}
 					else
