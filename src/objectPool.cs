@@ -29,7 +29,7 @@ public class objectPool : MonoBehaviour {
 
 		pooledVoxelCubes = new List<GameObject>();
 		for(int i = 0; i < pooledVoxelAmount; i++) {
-			tempObj = Instantiate(voxelCube) as GameObject;
+			tempObj = Instantiate(voxelCube);
 			tempObj.transform.parent = this.transform;
 			tempObj.SetActive(false);
 			tempObj.transform.localScale *= Random.Range(.5f, 1.5f);
@@ -38,7 +38,7 @@ public class objectPool : MonoBehaviour {
 		
 		pooledBurningVoxels = new List<GameObject>();
 		for(int i = 0; i < pooledBurningAmount; i++) {
-			tempObj = Instantiate(burningVoxel) as GameObject;
+			tempObj = Instantiate(burningVoxel);
 			tempObj.transform.parent = this.transform;
 			tempObj.SetActive(false);
 			tempObj.transform.localScale *= Random.Range(.5f, 1.5f);
@@ -47,7 +47,7 @@ public class objectPool : MonoBehaviour {
 		
 		pooledFleeingCitizens = new List<GameObject>();
 		for(int i = 0; i < pooledCitizenAmount; i++) {
-			tempObj = Instantiate(fleeingCitizen) as GameObject;
+			tempObj = Instantiate(fleeingCitizen);
 			tempObj.transform.parent = this.transform;
 			tempObj.SetActive(false);
 			pooledFleeingCitizens.Add (tempObj);
@@ -64,7 +64,7 @@ public class objectPool : MonoBehaviour {
 			}
 		}
 		
-		GameObject tempObj = Instantiate(voxelCube) as GameObject;
+		GameObject tempObj = Instantiate(voxelCube);
 		tempObj.transform.parent = this.transform;
 		pooledVoxelCubes.Add(tempObj);
 		pooledVoxelAmount = pooledVoxelCubes.Count;
@@ -80,7 +80,7 @@ public class objectPool : MonoBehaviour {
 			}
 		}
 		
-		GameObject tempObj = Instantiate(burningVoxel) as GameObject;
+		GameObject tempObj = Instantiate(burningVoxel);
 		tempObj.transform.parent = this.transform;
 		pooledBurningVoxels.Add(tempObj);
 		pooledBurningAmount = pooledBurningVoxels.Count;
@@ -96,7 +96,7 @@ public class objectPool : MonoBehaviour {
 			}
 		}
 		
-		GameObject tempObj = Instantiate(fleeingCitizen) as GameObject;
+		GameObject tempObj = Instantiate(fleeingCitizen);
 		tempObj.transform.parent = this.transform;
 		pooledFleeingCitizens.Add(tempObj);
 		pooledCitizenAmount = pooledFleeingCitizens.Count;
